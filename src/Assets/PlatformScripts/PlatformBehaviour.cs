@@ -87,8 +87,8 @@ public class PlatformBehaviour : MonoBehaviour {
 	{
 		float _reverseValue = 1.1f - _camera.GetComponent<SpaceBehaviour>()._hSliderValue;
 
-		Debug.Log ("reverseValue " + (_reverseValue));
-		Debug.Log ("Value " + (_camera.GetComponent<SpaceBehaviour>()._hSliderValue));
+		Debug.Log ("reverseValue " + _reverseValue);
+		Debug.Log ("Value " + _camera.GetComponent<SpaceBehaviour>()._hSliderValue);
 
 		Vector3 _scale = transform.localScale;
 		
@@ -98,16 +98,16 @@ public class PlatformBehaviour : MonoBehaviour {
 			break;
 			
 		case EScaleChoices.ScaleInX:
-			_scale.x = _tempScale.x * (_reverseValue);
+			_scale.x = _tempScale.x * _reverseValue;
 			break;
 			
 		case EScaleChoices.ScaleInY:
-			_scale.y = _tempScale.y * (_reverseValue);
+			_scale.y = _tempScale.y * _reverseValue;
 			break;
 			
 		case EScaleChoices.ScaleInBoth:
-			_scale.x = _tempScale.x * (_reverseValue);
-			_scale.y = _tempScale.y * (_reverseValue);
+			_scale.x = _tempScale.x * _reverseValue;
+			_scale.y = _tempScale.y * _reverseValue;
 			break;
 		}
 		
