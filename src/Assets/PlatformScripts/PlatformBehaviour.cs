@@ -20,13 +20,13 @@ public class PlatformBehaviour : MonoBehaviour {
 	// 1 to shrink
 	public int _direction;
 
-	Vector3 _tempScale;
+	Vector3 _startScale;
 
 	// Use this for initialization
 	void Awake()
 	{
 		// Store the scale value
-		_tempScale = transform.localScale;
+		_startScale = transform.localScale;
 		
 		// Get the camera
 		_camera = GameObject.FindGameObjectWithTag("MainCamera");
@@ -67,16 +67,16 @@ public class PlatformBehaviour : MonoBehaviour {
 			break;
 			
 		case EScaleChoices.ScaleInX:
-			_scale.x = _tempScale.x * _camera.GetComponent<SpaceBehaviour>()._hSliderValue;
+			_scale.x = _startScale.x * _camera.GetComponent<SpaceBehaviour>()._hSliderValue;
 			break;
 			
 		case EScaleChoices.ScaleInY:
-			_scale.y = _tempScale.y * _camera.GetComponent<SpaceBehaviour>()._hSliderValue;
+			_scale.y = _startScale.y * _camera.GetComponent<SpaceBehaviour>()._hSliderValue;
 			break;
 			
 		case EScaleChoices.ScaleInBoth:
-			_scale.x = _tempScale.x * _camera.GetComponent<SpaceBehaviour>()._hSliderValue;
-			_scale.y = _tempScale.y * _camera.GetComponent<SpaceBehaviour>()._hSliderValue;
+			_scale.x = _startScale.x * _camera.GetComponent<SpaceBehaviour>()._hSliderValue;
+			_scale.y = _startScale.y * _camera.GetComponent<SpaceBehaviour>()._hSliderValue;
 			break;
 		}
 		
@@ -98,16 +98,16 @@ public class PlatformBehaviour : MonoBehaviour {
 			break;
 			
 		case EScaleChoices.ScaleInX:
-			_scale.x = _tempScale.x * _reverseValue;
+			_scale.x = _startScale.x * _reverseValue;
 			break;
 			
 		case EScaleChoices.ScaleInY:
-			_scale.y = _tempScale.y * _reverseValue;
+			_scale.y = _startScale.y * _reverseValue;
 			break;
 			
 		case EScaleChoices.ScaleInBoth:
-			_scale.x = _tempScale.x * _reverseValue;
-			_scale.y = _tempScale.y * _reverseValue;
+			_scale.x = _startScale.x * _reverseValue;
+			_scale.y = _startScale.y * _reverseValue;
 			break;
 		}
 		
